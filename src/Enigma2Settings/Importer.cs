@@ -70,13 +70,14 @@ namespace Enigma2Settings
                         startPoint = line.IndexOf(Enigma2Settings.Constants.USERBOUQUET);
                         if (isTv)
                         {
-                            // Adding 3 ends the cut just after ".tv" and 6 ends it after ".radio".
-                            // If the name is missing, IndexOf gives -1 and Substring throws.
-                            endPoint = line.IndexOf(Enigma2Settings.Constants.TV_EXTENSION) + 3;
+                            // Adding 3 ends the cut just after the last ".tv" and 6 ends it after the
+                            // last ".radio", so a name holding the extension text is kept whole.
+                            // If the name is missing, LastIndexOf gives -1 and Substring throws.
+                            endPoint = line.LastIndexOf(Enigma2Settings.Constants.TV_EXTENSION) + 3;
                         }
                         else
                         {
-                            endPoint = line.IndexOf(Enigma2Settings.Constants.RADIO_EXTENSION) + 6;
+                            endPoint = line.LastIndexOf(Enigma2Settings.Constants.RADIO_EXTENSION) + 6;
                         }
                         // A line that contains SERVICE but has no "userbouquet" text gives a start
                         // of -1, and Substring throws.
@@ -118,13 +119,12 @@ namespace Enigma2Settings
             string line = "";
             StreamReader reader = new StreamReader(filePath + Path.AltDirectorySeparatorChar + fileName);
             // Skips blank lines until the first non-blank one, which is read as the #NAME header.
-            // A file made only of blank lines makes ReadLine return null, and Trim then throws.
-            // This loop runs before the try block, so the reader is not closed when that happens.
+            // An empty file, or one made only of blank lines, gives an empty name and no services.
             do
             {
-                line = reader.ReadLine();
+                line = reader.ReadLine() ?? "";
             }
-            while (line.Trim().Length == 0);
+            while (line.Trim().Length == 0 && !reader.EndOfStream);
             line = line.Replace(Enigma2Settings.Constants.HASH_NAME, "");
             line = line.Trim();
 
@@ -186,12 +186,11 @@ namespace Enigma2Settings
 
                 while (!reader.EndOfStream)
                 {
-                    // If the file ends while blank lines are being skipped, ReadLine returns null
-                    // and Length throws; the error is logged and thrown again.
+                    // Blank lines at the end of the file leave an empty line, which matches no key.
                     do
                     {
                         line = reader.ReadLine();
-                    } while (line.Length == 0);
+                    } while (line.Length == 0 && !reader.EndOfStream);
 
                     // Transponder keys are checked first, so a line that matches both a
                     // transponder and a service key is taken as a transponder.

@@ -13,6 +13,7 @@ namespace Enigma2Settings.Tests
         [Fact]
         public void ReadsTheBouquetsInOrderWithTheLamedbLinesOfTheirServices()
         {
+            // The lamedb here ends with a blank line.
             Bouquet tv = Importer.readBouqets(Settings, true, "");
             Bouquet radio = Importer.readBouqets(Settings, false, "");
 
