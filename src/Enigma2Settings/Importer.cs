@@ -36,7 +36,7 @@ namespace Enigma2Settings
         {
             // The incoming value is overwritten at once, and callers never see the new value
             // because the parameter is passed by value.
-            DEBUG_SECTION_IN = Enigma2Settings.Constants.DEBUG_SECIOTN_READ_BOUQUETS;
+            DEBUG_SECTION_IN = Enigma2Settings.Constants.DEBUG_SECTION_READ_BOUQUETS;
             string line;
             int startPoint;
             int endPoint;
@@ -115,7 +115,7 @@ namespace Enigma2Settings
         public static int channelNumber;
         private static UserBouquet importUserBouquet(string filePath, string fileName, string DEBUG_SECTION_IN)
         {
-            DEBUG_SECTION_IN = Enigma2Settings.Constants.DEBUG_SECIOTN_IMPORT_USER_BOUQUETS;
+            DEBUG_SECTION_IN = Enigma2Settings.Constants.DEBUG_SECTION_IMPORT_USER_BOUQUETS;
             string line = "";
             StreamReader reader = new StreamReader(filePath + Path.AltDirectorySeparatorChar + fileName);
             // Skips blank lines until the first non-blank one, which is read as the #NAME header.
@@ -173,7 +173,7 @@ namespace Enigma2Settings
         private static void loadDataFromLamedb(UserBouquet userBouquet, string filePath, string DEBUG_SECTION_IN)
         {
 
-            DEBUG_SECTION_IN = Enigma2Settings.Constants.DEBUG_SECIOTN_LOAD_DATA_FROM_LAMEDB; 
+            DEBUG_SECTION_IN = Enigma2Settings.Constants.DEBUG_SECTION_LOAD_DATA_FROM_LAMEDB; 
             string fileLocation = filePath + Path.AltDirectorySeparatorChar + Enigma2Settings.Constants.LAME_DB;
 
             StreamReader reader = new StreamReader(fileLocation);

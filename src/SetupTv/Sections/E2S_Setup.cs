@@ -182,7 +182,7 @@ namespace SetupTv.Sections
         /// <param name="service">The service's key, name and provider lines and its transponder's data line, from lamedb.</param>
         private Channel InsertChannel(string[] service, bool isTv)
         {
-            debugSection = Constants.DEBUG_SECIOTN_INSERT_CHANNEL;
+            debugSection = Constants.DEBUG_SECTION_INSERT_CHANNEL;
             string[] ids = service[0].Split(':');
             int serviceId = Convert.ToInt32(ids[0], 16);
             int transportId = Convert.ToInt32(ids[2], 16);
@@ -191,7 +191,7 @@ namespace SetupTv.Sections
             Channel channel = Row.ListAll<Channel>().Find(c => c.Id == detail.IdChannel) ?? new Channel();
             bool isNew = channel.Id == 0;
 
-            debugSection = Constants.DEBUG_SECIOTN_INSERT_CHANNEL_INSERT_UPDATE;
+            debugSection = Constants.DEBUG_SECTION_INSERT_CHANNEL_INSERT_UPDATE;
             channel.DisplayName = service[1];
             channel.IsTv = isTv;
             channel.IsRadio = !isTv;
@@ -201,7 +201,7 @@ namespace SetupTv.Sections
             channel.LastGrabTime = Constants.SERVICE_DEFAULT_DATETIME;
             channel.Persist();
 
-            debugSection = Constants.DEBUG_SECIOTN_INSERT_CHANNEL_PREPARE_TUNING_DETAILS;
+            debugSection = Constants.DEBUG_SECTION_INSERT_CHANNEL_PREPARE_TUNING_DETAILS;
             string transponder = service[3];
             // "\ts 11538000:22000000:0:2:192:2:0" gives "s", the frequency, then the other fields.
             string[] data = transponder.Trim().Split(' ', ':');
@@ -253,13 +253,13 @@ namespace SetupTv.Sections
             detail.Band = Constants.TRANSPONDER_DEFAULT_BAND_TYPE;
             detail.SwitchingFrequency = SwitchingFrequency(Constants.TRANSPONDER_DEFAULT_BAND_TYPE);
 
-            debugSection = Constants.DEBUG_SECIOTN_INSERT_CHANNEL_INSERT_UPDATE_TUNING_DETAILS;
+            debugSection = Constants.DEBUG_SECTION_INSERT_CHANNEL_INSERT_UPDATE_TUNING_DETAILS;
             detail.Persist();
             if (isNew)
             {
-                debugSection = Constants.DEBUG_SECIOTN_INSERT_CHANNEL_INSERT_IN_GROUP;
+                debugSection = Constants.DEBUG_SECTION_INSERT_CHANNEL_INSERT_IN_GROUP;
                 new GroupMap { IdGroup = Constants.GROUP_ALL_CHANNEL_ID, IdChannel = channel.Id }.Persist();
-                debugSection = Constants.DEBUG_SECIOTN_INSERT_CHANNEL_MAP_TO_CARD;
+                debugSection = Constants.DEBUG_SECTION_INSERT_CHANNEL_MAP_TO_CARD;
                 foreach (Card card in Row.ListAll<Card>().Where(c => c.Type == type))
                 {
                     new ChannelMap { IdChannel = channel.Id, IdCard = card.Id }.Persist();
