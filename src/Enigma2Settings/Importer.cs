@@ -30,7 +30,7 @@ namespace Enigma2Settings
         }
         #endregion
 
-        public static Bouquet readBouqets(string filePath,
+        public static Bouquet readBouquets(string filePath,
                                           Boolean isTv, 
                                           string DEBUG_SECTION_IN)
         {
@@ -96,7 +96,7 @@ namespace Enigma2Settings
             }
             catch (Exception e)
             {
-                Log4E2Sets.Error((int)Enigma2Settings.Constants.LOG_LEVEL, "Error during readBouqets on file {0}, exception: {1}",
+                Log4E2Sets.Error((int)Enigma2Settings.Constants.LOG_LEVEL, "Error during readBouquets on file {0}, exception: {1}",
                  fileLocation, e.StackTrace);
                 throw e;
             }
@@ -155,7 +155,7 @@ namespace Enigma2Settings
             }
             catch (Exception e)
             {
-                Log4E2Sets.Error((int)Enigma2Settings.Constants.LOG_LEVEL, "Error during readBouqets on file {0}, exception: {1}",
+                Log4E2Sets.Error((int)Enigma2Settings.Constants.LOG_LEVEL, "Error during readBouquets on file {0}, exception: {1}",
                  fileName, e.StackTrace);
                 throw e;
             }

@@ -14,8 +14,8 @@ namespace Enigma2Settings.Tests
         public void ReadsTheBouquetsInOrderWithTheLamedbLinesOfTheirServices()
         {
             // The lamedb here ends with a blank line.
-            Bouquet tv = Importer.readBouqets(Settings, true, "");
-            Bouquet radio = Importer.readBouqets(Settings, false, "");
+            Bouquet tv = Importer.readBouquets(Settings, true, "");
+            Bouquet radio = Importer.readBouquets(Settings, false, "");
 
             Assert.Equal(new[] { "News", "Movies" }, tv.GetUserBouquetKeys().Select(key => tv.GetUserBouquet(key).GetGroupName()));
             Assert.Equal(new[] { 2, 5, 4 }, new[] { tv.AllUserBouquetsNumber(), tv.AllServicesNumber(), tv.AllTranspondersNumber() });
@@ -31,7 +31,7 @@ namespace Enigma2Settings.Tests
         [Fact]
         public void ReadingAFolderWithoutItsBouquetsFileThrows()
         {
-            Assert.Throws<FileNotFoundException>(() => Importer.readBouqets(AppDomain.CurrentDomain.BaseDirectory, true, ""));
+            Assert.Throws<FileNotFoundException>(() => Importer.readBouquets(AppDomain.CurrentDomain.BaseDirectory, true, ""));
         }
     }
 }

@@ -108,8 +108,8 @@ namespace SetupTv.Sections
 
             debugSection = Constants.DEBUG_SECTION_DOIMPORT_REGION_B;
             Show(Constants.LBL_OPERATION_LOADING_ENIGMA2_DATA);
-            Bouquet tv = Importer.readBouqets(folder, true, debugSection);
-            Bouquet radio = Importer.readBouqets(folder, false, debugSection);
+            Bouquet tv = Importer.readBouquets(folder, true, debugSection);
+            Bouquet radio = Importer.readBouquets(folder, false, debugSection);
             Done();
             ShowCounts("TV", tv);
             ShowCounts("RADIO", radio);
