@@ -54,9 +54,9 @@ namespace Enigma2Settings
         /// <summary>
         /// Dictionary.Add throws on a key that is already present, so keys must be unique.
         /// </summary>
-        public void AddUserBouquet(int key, UserBouquet userBuquet)
+        public void AddUserBouquet(int key, UserBouquet userBouquet)
         {
-            userBouquets.Add(key, userBuquet);
+            userBouquets.Add(key, userBouquet);
         }
         public UserBouquet GetUserBouquet(int key)
         {

@@ -203,7 +203,7 @@ namespace Enigma2Settings
                             line = reader.ReadLine();
                         } while (line.Length == 0);
 
-                        userBouquet.AddTrasnsponderData(key, line);
+                        userBouquet.AddTransponderData(key, line);
                     }
 
                     else if (userBouquet.ContainsServiceLamedbID(line))

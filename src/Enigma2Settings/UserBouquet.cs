@@ -68,7 +68,7 @@ namespace Enigma2Settings
             return services.ContainsKey(ServiceKey(line));
         }
 
-        public void AddTrasnsponderData(string key, string line)
+        public void AddTransponderData(string key, string line)
         {
             transponders[key] = line;
         }
