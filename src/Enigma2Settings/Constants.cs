@@ -50,7 +50,7 @@ namespace Enigma2Settings
         /// <summary>
         /// Number of fields expected in a satellite transponder data line.
         /// </summary>
-        public const int FILEDS_NUMBER_DVBS = 8;
+        public const int FIELDS_NUMBER_DVBS = 8;
 
         public const string GROUP_ALL_CHANNEL_NAME="All Channels";
         /// <summary>
@@ -120,9 +120,9 @@ namespace Enigma2Settings
         }
 
         public const DisEqcType DISEQC_DEFAULT = DisEqcType.None;
-        public const int BANDWITH_MHZ_6 = 6;
-        public const int BANDWITH_MHZ_7 = 7;
-        public const int BANDWITH_MHZ_8 = 8;
+        public const int BANDWIDTH_MHZ_6 = 6;
+        public const int BANDWIDTH_MHZ_7 = 7;
+        public const int BANDWIDTH_MHZ_8 = 8;
 
         public const int SERVICE_DEFAULT_SERVICE_NUMBER = 0;
         public const bool SERVICE_DEFAULT_FTA = false;
@@ -144,13 +144,13 @@ namespace Enigma2Settings
         public const int DEFAULT_SORT_ORDER = 9999;
 
         //TRANSPONDER
-        public const int TRANSPONDER_DEFAULT_BANDWITH_MHZ = 8;
+        public const int TRANSPONDER_DEFAULT_BANDWIDTH_MHZ = 8;
         public const int TRANSPONDER_DEFAULT_PMT_PID = 0;
         /// <summary>
         /// Default country id for new transponders. Its meaning is given by the TV server, not by
         /// this file.
         /// </summary>
-        public const int TRANSPONDER_DEFAULT_CONTRY_ID = 31;
+        public const int TRANSPONDER_DEFAULT_COUNTRY_ID = 31;
         public const int TRANSPONDER_DEFAULT_MAJOR_CHANNEL = -1;
         public const int TRANSPONDER_DEFAULT_MINOR_CHANNEL = -1;
         public const int TRANSPONDER_DEFAULT_SAT_INDEX = -1;

@@ -207,7 +207,7 @@ namespace SetupTv.Sections
             string[] data = transponder.Trim().Split(' ', ':');
             CardType type = Constants.DVB_UNKNOWN;
             detail.Frequency = int.Parse(data[1]);
-            detail.Bandwidth = Constants.TRANSPONDER_DEFAULT_BANDWITH_MHZ;
+            detail.Bandwidth = Constants.TRANSPONDER_DEFAULT_BANDWIDTH_MHZ;
             if (transponder.StartsWith(Constants.SATELLITE_LINES_START))
             {
                 type = Constants.DVBS;
@@ -218,8 +218,8 @@ namespace SetupTv.Sections
             {
                 type = Constants.DVBT;
                 detail.Frequency /= 1000;
-                detail.Bandwidth = data[2] == "0" ? Constants.BANDWITH_MHZ_8 : data[2] == "1" ? Constants.BANDWITH_MHZ_7
-                    : data[2] == "2" ? Constants.BANDWITH_MHZ_6 : Constants.TRANSPONDER_DEFAULT_BANDWITH_MHZ;
+                detail.Bandwidth = data[2] == "0" ? Constants.BANDWIDTH_MHZ_8 : data[2] == "1" ? Constants.BANDWIDTH_MHZ_7
+                    : data[2] == "2" ? Constants.BANDWIDTH_MHZ_6 : Constants.TRANSPONDER_DEFAULT_BANDWIDTH_MHZ;
             }
             else if (transponder.StartsWith(Constants.CABLE_LINES_START))
             {
@@ -245,7 +245,7 @@ namespace SetupTv.Sections
             detail.AudioSource = Constants.SERVICE_DEFAULT_AUDIO_SOURCE;
             detail.TuningSource = Constants.SERVICE_DEFAULT_TUNING_SOURCE;
             detail.PmtPid = Constants.TRANSPONDER_DEFAULT_PMT_PID;
-            detail.CountryId = Constants.TRANSPONDER_DEFAULT_CONTRY_ID;
+            detail.CountryId = Constants.TRANSPONDER_DEFAULT_COUNTRY_ID;
             detail.MajorChannel = Constants.TRANSPONDER_DEFAULT_MAJOR_CHANNEL;
             detail.MinorChannel = Constants.TRANSPONDER_DEFAULT_MINOR_CHANNEL;
             detail.SatIndex = Constants.TRANSPONDER_DEFAULT_SAT_INDEX;
