@@ -70,14 +70,14 @@ namespace Enigma2Settings
                         startPoint = line.IndexOf(Enigma2Settings.Constants.USERBOUQUET);
                         if (isTv)
                         {
-                            // Adding 3 ends the cut just after the last ".tv" and 6 ends it after the
-                            // last ".radio", so a name holding the extension text is kept whole.
+                            // Adding the extension's length ends the cut just after the last ".tv" or
+                            // ".radio", so a name holding the extension text is kept whole.
                             // If the name is missing, LastIndexOf gives -1 and Substring throws.
-                            endPoint = line.LastIndexOf(Enigma2Settings.Constants.TV_EXTENSION) + 3;
+                            endPoint = line.LastIndexOf(Enigma2Settings.Constants.TV_EXTENSION) + Enigma2Settings.Constants.TV_EXTENSION.Length;
                         }
                         else
                         {
-                            endPoint = line.LastIndexOf(Enigma2Settings.Constants.RADIO_EXTENSION) + 6;
+                            endPoint = line.LastIndexOf(Enigma2Settings.Constants.RADIO_EXTENSION) + Enigma2Settings.Constants.RADIO_EXTENSION.Length;
                         }
                         // A line that contains SERVICE but has no "userbouquet" text gives a start
                         // of -1, and Substring throws.
