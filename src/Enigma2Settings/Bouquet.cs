@@ -27,8 +27,7 @@ namespace Enigma2Settings
         public int AllServicesNumber()
         {
             int total = 0;
-            ICollection<UserBouquet> uBouquet = userBouquets.Values;
-            foreach (UserBouquet ub in uBouquet)
+            foreach (UserBouquet ub in userBouquets.Values)
             {
                 total += ub.ServicesCount();
             }
@@ -38,8 +37,7 @@ namespace Enigma2Settings
         public int AllTranspondersNumber()
         {
             int total = 0;
-            ICollection<UserBouquet> uBouquet = userBouquets.Values;
-            foreach (UserBouquet ub in uBouquet)
+            foreach (UserBouquet ub in userBouquets.Values)
             {
                 total += ub.TranspondersCount();
             }
